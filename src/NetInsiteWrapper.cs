@@ -10,7 +10,7 @@ namespace Elneto
         /// Passed to native code, so the delegate instance must stay referenced for as long as
         /// importADI may call it, or it can be collected.
         /// </summary>
-        public delegate bool ImportAdiCallBackDelegate(string soccer);
+        public delegate bool ImportAdiCallBackDelegate(string line);
         public enum MessageBeepType
         {
             Default = -1,
